@@ -1,0 +1,93 @@
+using System;
+using System.IO;
+using System.Numerics;
+using UnityEngine;
+using Xunit;
+
+// A test a job of ../shared/JOBS.md, with the rules it rests on.
+public class Jobs {
+	StringWriter output = new StringWriter ();
+
+	public Jobs () {
+		Console.SetOut (output);
+		Game.Boot ();
+	}
+
+	void Run (params string[] lines) { foreach (string line in lines) Game.Run (line); }
+
+	int Count (string text) => output.ToString ().Split (text).Length - 1;
+
+	[Fact]
+	public void J1_BannerAndPreload () {
+		Run ("load 1");
+		Assert.Equal (2, Count ("banner AUTOMATIC BOTTOM"));
+		Assert.Equal (1, Count ("StartApp: ad loaded"));
+	}
+
+	[Fact]
+	public void J2_BannerOnly () {
+		Assert.Equal (1, Count ("banner AUTOMATIC BOTTOM"));
+		Assert.Equal (0, Count ("StartApp: ad loaded"));
+	}
+
+	[Fact]
+	public void J3_InterstitialEvery100Seconds () {
+		Run ("load 1", "wait 99");
+		Assert.Equal (1, Count ("interstitial shown"));
+		Run ("wait 2");
+		Assert.Equal (2, Count ("interstitial shown"));
+		Engine.Boot (Game.Menu);
+		Engine.Frame (0);
+		Assert.Equal (3, Count ("interstitial shown"));
+	}
+
+	[Fact]
+	public void J4_LevelStartPlacesCar () {
+		Run ("load 1", "set ToLevel 2");
+		Assert.Equal (new Vector3 (), Game.level.Car.transform.position);
+		Run ("Next");
+		Assert.Equal (new Vector3 (2, 0, 0), Game.level.Car.transform.position);
+		Assert.Equal (new Vector3 (2, 0, 50), Game.level.Cube.transform.position);
+		PlayerPrefs.SetString ("PlayedLevel", "11,");
+		Run ("set ToLevel 1", "GameWin", "Retry", "Retry");
+		Assert.Equal ("11,1,", PlayerPrefs.GetString ("PlayedLevel"));
+		Assert.Equal (1, Time.timeScale);
+	}
+
+	[Fact]
+	public void J5_EscapeShowsBackPanel () {
+		Run ("load 1", "GameWin", "key Escape");
+		Assert.False (Game.level.PanelBack.activeSelf);
+		Run ("Retry", "GameOver", "key Escape");
+		Assert.False (Game.level.PanelBack.activeSelf);
+		Run ("Retry", "key Escape");
+		Assert.True (Game.level.PanelBack.activeSelf);
+	}
+
+	[Fact]
+	public void J6_CrashFails () {
+		Run ("load 1", "GameWin", "set tempCrash 10", "wait 1");
+		Assert.False (Game.level.PanelFailed.activeSelf);
+		Run ("set tempCrash 9", "Retry", "wait 1");
+		Assert.False (Game.level.PanelFailed.activeSelf);
+		Run ("set tempCrash 10", "wait 0.1");
+		Assert.True (Game.level.PanelFailed.activeSelf);
+	}
+
+	[Fact]
+	public void J7_WinAndFailPanelsThenAd () {
+		Run ("load 1", "GameWin", "GameWin", "wait 1.4");
+		Assert.True (Game.level.PanelComplete.activeSelf);
+		Assert.Equal (0.05f, Time.timeScale);
+		Assert.Equal (0, Count ("ad shown"));
+		Run ("wait 0.6", "GameOver", "GameOver", "wait 2");
+		Assert.True (Game.level.PanelFailed.activeSelf);
+		Assert.Equal (2, Count ("ad shown"));
+	}
+
+	[Fact]
+	public void J8_ButtonsLoadLevel () {
+		Run ("load 1", "Next", "Yes", "Retry");
+		Assert.Equal (4, Count ("StartApp: ad loaded"));
+	}
+}
