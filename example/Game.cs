@@ -51,7 +51,7 @@ public static class Game {
 		string[] words = line.Split (' ');
 		try {
 			if (words[0] == "wait")
-				for (int i = 0; i < float.Parse (words[1]) * 10; i++) Engine.Frame (0.1f);
+				for (int i = 0; i < decimal.Parse (words[1]) * 10; i++) Engine.Frame (0.1f);
 			else if (words[0] == "set")
 				PlayerPrefs.SetInt (words[1], int.Parse (words[2]));
 			else {
