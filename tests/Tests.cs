@@ -4,7 +4,7 @@ using System.Numerics;
 using UnityEngine;
 using Xunit;
 
-// A test a job of ../shared/JOBS.md, with the rules it rests on.
+// A test a job of ../shared/JOBS.md.
 public class Jobs {
 	StringWriter output = new StringWriter ();
 
@@ -43,14 +43,16 @@ public class Jobs {
 
 	[Fact]
 	public void J4_LevelStartPlacesCar () {
-		Run ("load 1", "set ToLevel 2");
+		Run ("load 1");
 		Assert.Equal (new Vector3 (), Game.level.Car.transform.position);
-		Run ("Next");
+		Run ("Retry", "Retry");
+		Assert.Equal ("1,", PlayerPrefs.GetString ("PlayedLevel"));
+		PlayerPrefs.SetString ("PlayedLevel", "11,");
+		Run ("Retry");
+		Assert.Equal ("11,1,", PlayerPrefs.GetString ("PlayedLevel"));
+		Run ("set ToLevel 2", "GameWin", "Next");
 		Assert.Equal (new Vector3 (2, 0, 0), Game.level.Car.transform.position);
 		Assert.Equal (new Vector3 (2, 0, 50), Game.level.Cube.transform.position);
-		PlayerPrefs.SetString ("PlayedLevel", "11,");
-		Run ("set ToLevel 1", "GameWin", "Retry", "Retry");
-		Assert.Equal ("11,1,", PlayerPrefs.GetString ("PlayedLevel"));
 		Assert.Equal (1, Time.timeScale);
 	}
 
@@ -78,10 +80,10 @@ public class Jobs {
 	public void J7_WinAndFailPanelsThenAd () {
 		Run ("load 1", "GameWin", "GameWin", "wait 1.4");
 		Assert.True (Game.level.PanelComplete.activeSelf);
-		Assert.Equal (0.05f, Time.timeScale);
 		Assert.Equal (0, Count ("ad shown"));
 		Run ("wait 0.6", "GameOver", "GameOver", "wait 2");
 		Assert.True (Game.level.PanelFailed.activeSelf);
+		Assert.Equal (0.05f, Time.timeScale);
 		Assert.Equal (2, Count ("ad shown"));
 	}
 
