@@ -52,8 +52,6 @@ public class AdmobInterstitial : MonoBehaviour
 		reklamObjesi.LoadAd (kullaniciReklamIstegi);
 	}
 
-	//Update s sani ve Time s sayalim derken 100 sani tamamlaniyor,
-	//bu vaqtida runu3i charlimaqi ecra bagliyoruz.
 	void Update ()
 	{
 		float kayitliBelirmeAni = PlayerPrefs.GetFloat ("ReklamBelirmeAni");
