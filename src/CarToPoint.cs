@@ -55,8 +55,7 @@ public class CarToPoint : MonoBehaviour {
 				if(("," + PlayerPrefs.GetString("PlayedLevel")).IndexOf("," + ToLevel.ToString() + ",") < 0)
 				{
 					Debug.Log("Ustune eklendi: "+PlayerPrefs.GetString("PlayedLevel"));
-					string TempPlayed = PlayerPrefs.GetString("PlayedLevel");
-					PlayerPrefs.SetString("PlayedLevel",TempPlayed+string.Empty+ToLevel.ToString()+",");
+					PlayerPrefs.SetString("PlayedLevel",PlayerPrefs.GetString("PlayedLevel")+ToLevel.ToString()+",");
 				}			
 			}
 
