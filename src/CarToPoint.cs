@@ -92,7 +92,7 @@ public class CarToPoint : MonoBehaviour {
 		// before the ad.
 		Time.timeScale = 0.05f;
 		PanelComplete.SetActive(true);
-		StartCoroutine(_Wait(0.09f));
+		StartCoroutine(ShowAdAfter(0.09f));
 		flagGameWin = false;
 	}
 
@@ -100,7 +100,7 @@ public class CarToPoint : MonoBehaviour {
 		if(!flagGameOver) return;
 		Time.timeScale = 0.05f;
 		PanelFailed.SetActive(true);
-		StartCoroutine(_Wait(0.09f));
+		StartCoroutine(ShowAdAfter(0.09f));
 		flagGameOver = false;
 	}
 
@@ -118,8 +118,8 @@ public class CarToPoint : MonoBehaviour {
 		Application.LoadLevel(1);
 	}
 
-	IEnumerator _Wait(float v){
-		yield return new WaitForSeconds(v);
+	IEnumerator ShowAdAfter(float seconds){
+		yield return new WaitForSeconds(seconds);
 		StartApp.StartAppWrapper.showAd();
 		StartApp.StartAppWrapper.loadAd();
 	}
