@@ -4,7 +4,6 @@ using System.Numerics;
 using UnityEngine;
 using Xunit;
 
-// A test a job of ../shared/JOBS.md.
 public class Jobs {
 	StringWriter output = new StringWriter ();
 
@@ -18,20 +17,20 @@ public class Jobs {
 	int Count (string text) => output.ToString ().Split (text).Length - 1;
 
 	[Fact]
-	public void J1_BannerAndPreload () {
+	public void BannerAndPreload () {
 		Run ("load 1");
 		Assert.Equal (2, Count ("banner AUTOMATIC BOTTOM"));
 		Assert.Equal (1, Count ("StartApp: ad loaded"));
 	}
 
 	[Fact]
-	public void J2_BannerOnly () {
+	public void BannerOnly () {
 		Assert.Equal (1, Count ("banner AUTOMATIC BOTTOM"));
 		Assert.Equal (0, Count ("StartApp: ad loaded"));
 	}
 
 	[Fact]
-	public void J3_InterstitialEvery100Seconds () {
+	public void InterstitialEvery100Seconds () {
 		Run ("load 1", "wait 99");
 		Assert.Equal (1, Count ("interstitial shown"));
 		Run ("wait 2");
@@ -42,7 +41,7 @@ public class Jobs {
 	}
 
 	[Fact]
-	public void J4_LevelStartPlacesCar () {
+	public void LevelStartPlacesCar () {
 		Run ("load 1");
 		Assert.Equal (new Vector3 (), Game.level.Car.transform.position);
 		Run ("Retry", "Retry");
@@ -57,7 +56,7 @@ public class Jobs {
 	}
 
 	[Fact]
-	public void J5_EscapeShowsBackPanel () {
+	public void EscapeShowsBackPanel () {
 		Run ("load 1", "GameWin", "key Escape");
 		Assert.False (Game.level.PanelBack.activeSelf);
 		Run ("Retry", "GameOver", "key Escape");
@@ -67,7 +66,7 @@ public class Jobs {
 	}
 
 	[Fact]
-	public void J6_CrashFails () {
+	public void CrashFails () {
 		Run ("load 1", "GameWin", "set tempCrash 10", "wait 1");
 		Assert.False (Game.level.PanelFailed.activeSelf);
 		Run ("set tempCrash 9", "Retry", "wait 1");
@@ -77,7 +76,7 @@ public class Jobs {
 	}
 
 	[Fact]
-	public void J7_WinAndFailPanelsThenAd () {
+	public void WinAndFailPanelsThenAd () {
 		Run ("load 1", "GameWin", "GameWin", "wait 1.4");
 		Assert.True (Game.level.PanelComplete.activeSelf);
 		Assert.Equal (0, Count ("ad shown"));
@@ -88,7 +87,7 @@ public class Jobs {
 	}
 
 	[Fact]
-	public void J8_ButtonsLoadLevel () {
+	public void ButtonsLoadLevel () {
 		Run ("load 1", "Next", "Yes", "Retry");
 		Assert.Equal (4, Count ("StartApp: ad loaded"));
 	}
